@@ -1,0 +1,231 @@
+using UnityEngine;
+
+public class JTMath {
+
+    /// <summary>
+    /// Feeds the world-space bounds extents through TransformPoint as local coordinates. The order
+    /// is bottom-left, top-left, top-right, bottom-right. With extents (1, 0.5) and an unscaled,
+    /// unrotated transform at (2, 3), the corners are (2, 3), (2, 3.5), (3, 3.5), (3, 3).
+    /// </summary>
+    public static Vector3[] GetWorldCorners (SpriteRenderer sprite) {
+        Vector3[] corners = new Vector3[4];
+
+        // With a zero pivot both adjusted sizes are 0. A pivot of p would shift the box by -p *
+        // extents.
+        Vector2 myPivot = new Vector2 (0, 0);
+
+        float adjustedSizeX = -myPivot.x * sprite.bounds.extents.x;
+        float adjustedSizeY = -myPivot.y * sprite.bounds.extents.y;
+
+        float s = adjustedSizeX + sprite.bounds.extents.x;
+        float w = adjustedSizeY + sprite.bounds.extents.y;
+
+        Transform t = sprite.transform;
+
+        corners[0] = t.TransformPoint (adjustedSizeX, adjustedSizeY, 0f);
+        corners[1] = t.TransformPoint (adjustedSizeX, w, 0f);
+        corners[2] = t.TransformPoint (s, w, 0f);
+        corners[3] = t.TransformPoint (s, adjustedSizeY, 0f);
+
+        return corners;
+    }
+
+    /// <summary>
+    /// Same corner math and order as GetWorldCorners, but from a collider's bounds.
+    /// </summary>
+    public static Vector3[] GetColliderWorldCorners (Collider2D sprite) {
+        Vector3[] corners = new Vector3[4];
+
+        Vector2 myPivot = new Vector2 (0, 0);
+
+        float adjustedSizeX = -myPivot.x * sprite.bounds.extents.x;
+        float adjustedSizeY = -myPivot.y * sprite.bounds.extents.y;
+
+        float s = adjustedSizeX + sprite.bounds.extents.x;
+        float w = adjustedSizeY + sprite.bounds.extents.y;
+
+        Transform t = sprite.transform;
+
+        corners[0] = t.TransformPoint (adjustedSizeX, adjustedSizeY, 0f);
+        corners[1] = t.TransformPoint (adjustedSizeX, w, 0f);
+        corners[2] = t.TransformPoint (s, w, 0f);
+        corners[3] = t.TransformPoint (s, adjustedSizeY, 0f);
+
+        return corners;
+    }
+
+    /// <summary>
+    /// Union of corners from every enabled SpriteRenderer on trans and its children. A null trans
+    /// gives zero bounds at the origin; no renderers gives zero size at trans.position.
+    /// </summary>
+    public static Bounds CalculateAbsoluteWidgetBounds (Transform trans) {
+        if (trans != null) {
+            SpriteRenderer[] sprites = trans.GetComponentsInChildren<SpriteRenderer> ();
+
+            // No valid sprites found
+            if (sprites.Length == 0) {
+                return new Bounds (trans.position, Vector3.zero);
+            }
+
+            // Sentinels at ±float max, so the first corner always replaces them. If every renderer
+            // is disabled they remain, and the result spans that whole range.
+            Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
+            Vector3 vector2 = new Vector3 (-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
+
+            for (int i = 0; i < sprites.Length; i++) {
+                SpriteRenderer spriteRenderer = sprites[i];
+
+                if (!spriteRenderer.enabled) {
+                    continue;
+                }
+
+                Vector3[] length3 = GetWorldCorners (spriteRenderer);
+
+                for (int j = 0; j < 4; j++) {
+                    Vector3 vector3 = length3[j];
+
+                    if (vector3.x > vector2.x) {
+                        vector2.x = vector3.x;
+                    }
+
+                    if (vector3.y > vector2.y) {
+                        vector2.y = vector3.y;
+                    }
+
+                    if (vector3.z > vector2.z) {
+                        vector2.z = vector3.z;
+                    }
+
+                    if (vector3.x < vector.x) {
+                        vector.x = vector3.x;
+                    }
+
+                    if (vector3.y < vector.y) {
+                        vector.y = vector3.y;
+                    }
+
+                    if (vector3.z < vector.z) {
+                        vector.z = vector3.z;
+                    }
+                }
+            }
+
+            // A zero-size box at the minimum, grown to the maximum, is exactly min..max.
+            Bounds result = new Bounds (vector, Vector3.zero);
+            result.Encapsulate (vector2);
+            return result;
+        }
+        return new Bounds (Vector3.zero, Vector3.zero);
+    }
+
+    /// <summary>
+    /// An empty array, or only disabled colliders, leaves the ±float-max sentinels in place.
+    /// </summary>
+    public static Bounds CalculateAbsoluteColliderBounds (Collider2D[] colliders) {
+        Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
+        Vector3 vector2 = new Vector3 (-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
+
+        Collider2D collider;
+        for (int i = 0; i < colliders.Length; i++) {
+            collider = colliders[i];
+
+            if (!collider.enabled) {
+                continue;
+            }
+
+            Vector3[] length3 = GetColliderWorldCorners (collider);
+
+            for (int j = 0; j < 4; j++) {
+                Vector3 vector3 = length3[j];
+
+                if (vector3.x > vector2.x) {
+                    vector2.x = vector3.x;
+                }
+
+                if (vector3.y > vector2.y) {
+                    vector2.y = vector3.y;
+                }
+
+                if (vector3.z > vector2.z) {
+                    vector2.z = vector3.z;
+                }
+
+                if (vector3.x < vector.x) {
+                    vector.x = vector3.x;
+                }
+
+                if (vector3.y < vector.y) {
+                    vector.y = vector3.y;
+                }
+
+                if (vector3.z < vector.z) {
+                    vector.z = vector3.z;
+                }
+            }
+        }
+
+        Bounds result = new Bounds (vector, Vector3.zero);
+        result.Encapsulate (vector2);
+        return result;
+    }
+
+    /// <summary>
+    /// Same as the sprite version, but over enabled Collider2D components; the null and empty cases
+    /// return the same zero-size bounds.
+    /// </summary>
+    public static Bounds CalculateAbsoluteColliderBounds (Transform trans) {
+        if (trans != null) {
+            Collider2D[] colliders = trans.GetComponentsInChildren<Collider2D> ();
+
+            if (colliders.Length == 0) {
+                return new Bounds (trans.position, Vector3.zero);
+            }
+
+            Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
+            Vector3 vector2 = new Vector3 (-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
+
+            for (int i = 0; i < colliders.Length; i++) {
+                Collider2D collider = colliders[i];
+
+                if (!collider.enabled) {
+                    continue;
+                }
+
+                Vector3[] length3 = GetColliderWorldCorners (collider);
+
+                for (int j = 0; j < 4; j++) {
+                    Vector3 vector3 = length3[j];
+
+                    if (vector3.x > vector2.x) {
+                        vector2.x = vector3.x;
+                    }
+
+                    if (vector3.y > vector2.y) {
+                        vector2.y = vector3.y;
+                    }
+
+                    if (vector3.z > vector2.z) {
+                        vector2.z = vector3.z;
+                    }
+
+                    if (vector3.x < vector.x) {
+                        vector.x = vector3.x;
+                    }
+
+                    if (vector3.y < vector.y) {
+                        vector.y = vector3.y;
+                    }
+
+                    if (vector3.z < vector.z) {
+                        vector.z = vector3.z;
+                    }
+                }
+            }
+
+            Bounds result = new Bounds (vector, Vector3.zero);
+            result.Encapsulate (vector2);
+            return result;
+        }
+        return new Bounds (Vector3.zero, Vector3.zero);
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+internal static class JTUtil {
+
+    /// <summary>
+    /// Returns (row, column), with row first: index 7 and width 3 give (2, 1).
+    /// </summary>
+    public static Vector2 GetLocation (int index, int width) {
+        int r = (int)(index / width);
+        int c = (int)(index % width);
+
+        return new Vector2(r, c);
+    }
+
+    public static int GetIndex(int x, int y, Vector2 dimension) {
+        int myi = (int)y * (int)dimension.x + (int)x;
+
+        return myi;
+    }
+}
