@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WaveTriggeredSpawnerListener : MonoBehaviour {
+
+    public Transform pathPrefab;
+}
