@@ -248,6 +248,7 @@ public class Grid : MonoBehaviour {
                 cellList.Remove (c);
                 continue;
             }
+            cellList.Remove (c);
             DestroyImmediate (c.gameObject);
         }
 
