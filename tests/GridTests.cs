@@ -79,7 +79,7 @@ public class GridTests : Scene {
     }
 
     [Fact]
-    public void CompareBoundsHighlightsTheCellsUnderAnObjectUntilResetColor () {
+    public void CompareBoundsHighlightsTheCellsUnderAnObjectUntilResetColorAndFindsNothingFarAway () {
         Grid grid = LoadGrid (3, 2);
         grid.RebuildGrid (grid);
         Bounds bounds = new Bounds (new Vector3 (0.32f, 0f, 0f), new Vector3 (0.1f, 0.1f, 0f));
@@ -92,22 +92,14 @@ public class GridTests : Scene {
         Near (grid.cellList [1].transform.position, last.center);
         Assert.Equal (new[] { Color.red, Color.red, Color.white, Color.white, Color.white, Color.white },
             grid.cellList.ConvertAll (c => c.sprite.color));
-
         grid.ResetColor ();
         Assert.True (grid.cellList.TrueForAll (c => c.sprite.color.Equals (Color.white)));
-    }
 
-    [Fact]
-    public void CompareBoundsWithNoHitFindsNothingAndWhitensEveryCell () {
-        Grid grid = LoadGrid (3, 2);
-        grid.RebuildGrid (grid);
-        Bounds far = new Bounds (new Vector3 (9f, 9f, 0f), new Vector3 (0.1f, 0.1f, 0f));
-        Collider2D hit;
-        Bounds last;
-
-        Assert.False (grid.CompareBounds (far, out hit));
+        bounds.center = new Vector3 (9f, 9f, 0f);
+        Assert.False (grid.CompareBounds (bounds, out hit));
         Assert.Null (hit);
-        Assert.False (grid.CompareBounds (far, 1, out last));
+        grid.cellList [2].sprite.color = Color.red;
+        Assert.False (grid.CompareBounds (bounds, 1, out last));
         Assert.Equal (new Bounds (), last);
         Assert.True (grid.cellList.TrueForAll (c => c.sprite.color.Equals (Color.white)));
     }
