@@ -267,10 +267,9 @@ public class Grid : MonoBehaviour {
         Vector3 pos = startPosition;
 
         foreach (Cell cell in grid.cellList) {
-            // The first null entry stops the destroy loop and empties the list.
+            // A null entry, a cell already destroyed, is skipped.
             if(cell == null) {
-                grid.cellList.Clear ();
-                break;
+                continue;
             }
             DestroyImmediate(cell.gameObject);
         }

@@ -3,29 +3,29 @@ using UnityEngine;
 public class JTMath {
 
     /// <summary>
-    /// Feeds the world-space bounds extents through TransformPoint as local coordinates. The order
-    /// is bottom-left, top-left, top-right, bottom-right. With extents (1, 0.5) and an unscaled,
-    /// unrotated transform at (2, 3), the corners are (2, 3), (2, 3.5), (3, 3.5), (3, 3).
+    /// The corners of the world-space bounds, in the order bottom-left, top-left, top-right,
+    /// bottom-right. With size (2, 1) centred at (2, 3), the corners are (1, 2.5), (1, 3.5),
+    /// (3, 3.5), (3, 2.5).
     /// </summary>
     public static Vector3[] GetWorldCorners (SpriteRenderer sprite) {
         Vector3[] corners = new Vector3[4];
 
-        // With a zero pivot both adjusted sizes are 0. A pivot of p would shift the box by -p *
-        // extents.
+        // With a zero pivot both adjusted sizes are 0, so the box runs from bounds.min to
+        // bounds.max. A pivot of p would shift it by -p * size.
         Vector2 myPivot = new Vector2 (0, 0);
 
-        float adjustedSizeX = -myPivot.x * sprite.bounds.extents.x;
-        float adjustedSizeY = -myPivot.y * sprite.bounds.extents.y;
+        float adjustedSizeX = -myPivot.x * sprite.bounds.size.x;
+        float adjustedSizeY = -myPivot.y * sprite.bounds.size.y;
 
-        float s = adjustedSizeX + sprite.bounds.extents.x;
-        float w = adjustedSizeY + sprite.bounds.extents.y;
+        float s = adjustedSizeX + sprite.bounds.size.x;
+        float w = adjustedSizeY + sprite.bounds.size.y;
 
-        Transform t = sprite.transform;
+        Vector3 min = sprite.bounds.min;
 
-        corners[0] = t.TransformPoint (adjustedSizeX, adjustedSizeY, 0f);
-        corners[1] = t.TransformPoint (adjustedSizeX, w, 0f);
-        corners[2] = t.TransformPoint (s, w, 0f);
-        corners[3] = t.TransformPoint (s, adjustedSizeY, 0f);
+        corners[0] = min + new Vector3 (adjustedSizeX, adjustedSizeY, 0f);
+        corners[1] = min + new Vector3 (adjustedSizeX, w, 0f);
+        corners[2] = min + new Vector3 (s, w, 0f);
+        corners[3] = min + new Vector3 (s, adjustedSizeY, 0f);
 
         return corners;
     }
@@ -38,18 +38,18 @@ public class JTMath {
 
         Vector2 myPivot = new Vector2 (0, 0);
 
-        float adjustedSizeX = -myPivot.x * sprite.bounds.extents.x;
-        float adjustedSizeY = -myPivot.y * sprite.bounds.extents.y;
+        float adjustedSizeX = -myPivot.x * sprite.bounds.size.x;
+        float adjustedSizeY = -myPivot.y * sprite.bounds.size.y;
 
-        float s = adjustedSizeX + sprite.bounds.extents.x;
-        float w = adjustedSizeY + sprite.bounds.extents.y;
+        float s = adjustedSizeX + sprite.bounds.size.x;
+        float w = adjustedSizeY + sprite.bounds.size.y;
 
-        Transform t = sprite.transform;
+        Vector3 min = sprite.bounds.min;
 
-        corners[0] = t.TransformPoint (adjustedSizeX, adjustedSizeY, 0f);
-        corners[1] = t.TransformPoint (adjustedSizeX, w, 0f);
-        corners[2] = t.TransformPoint (s, w, 0f);
-        corners[3] = t.TransformPoint (s, adjustedSizeY, 0f);
+        corners[0] = min + new Vector3 (adjustedSizeX, adjustedSizeY, 0f);
+        corners[1] = min + new Vector3 (adjustedSizeX, w, 0f);
+        corners[2] = min + new Vector3 (s, w, 0f);
+        corners[3] = min + new Vector3 (s, adjustedSizeY, 0f);
 
         return corners;
     }
@@ -68,7 +68,7 @@ public class JTMath {
             }
 
             // Sentinels at ±float max, so the first corner always replaces them. If every renderer
-            // is disabled they remain, and the result spans that whole range.
+            // is disabled they remain, and the result is zero size at trans.position.
             Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
             Vector3 vector2 = new Vector3 (-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
 
@@ -110,6 +110,10 @@ public class JTMath {
                 }
             }
 
+            if (vector.x > vector2.x) {
+                return new Bounds (trans.position, Vector3.zero);
+            }
+
             // A zero-size box at the minimum, grown to the maximum, is exactly min..max.
             Bounds result = new Bounds (vector, Vector3.zero);
             result.Encapsulate (vector2);
@@ -119,7 +123,7 @@ public class JTMath {
     }
 
     /// <summary>
-    /// An empty array, or only disabled colliders, leaves the ±float-max sentinels in place.
+    /// An empty array, or only disabled colliders, gives zero bounds at the origin.
     /// </summary>
     public static Bounds CalculateAbsoluteColliderBounds (Collider2D[] colliders) {
         Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
@@ -162,6 +166,10 @@ public class JTMath {
                     vector.z = vector3.z;
                 }
             }
+        }
+
+        if (vector.x > vector2.x) {
+            return new Bounds (Vector3.zero, Vector3.zero);
         }
 
         Bounds result = new Bounds (vector, Vector3.zero);
@@ -220,6 +228,10 @@ public class JTMath {
                         vector.z = vector3.z;
                     }
                 }
+            }
+
+            if (vector.x > vector2.x) {
+                return new Bounds (trans.position, Vector3.zero);
             }
 
             Bounds result = new Bounds (vector, Vector3.zero);

@@ -12,6 +12,7 @@ public class GridTests : Scene {
         grid.verAngle = 90f;
         grid.RebuildGrid (grid);
         List<Cell> first = new List<Cell> (grid.cellList);
+        Object.DestroyImmediate (grid.cellList [0].gameObject);
         grid.RebuildGrid (grid);
 
         Assert.Equal (0.64f, grid.cellUnitWidth, 4);

@@ -10,11 +10,11 @@ public class JTMathTests : Scene {
         GameObject child = Host.EnemyPrefab (null);
         child.transform.position = new Vector3 (3f, 4f, 0f);
         child.transform.parent = root.transform;
-        Vector3[] corners = { new Vector3 (2f, 3f, 0f), new Vector3 (2f, 3.25f, 0f), new Vector3 (2.25f, 3.25f, 0f), new Vector3 (2.25f, 3f, 0f) };
+        Vector3[] corners = { new Vector3 (1.75f, 2.75f, 0f), new Vector3 (1.75f, 3.25f, 0f), new Vector3 (2.25f, 3.25f, 0f), new Vector3 (2.25f, 2.75f, 0f) };
 
         Assert.Equal (corners, JTMath.GetWorldCorners (root.GetComponent<SpriteRenderer> ()));
         Assert.Equal (corners, JTMath.GetColliderWorldCorners (root.GetComponent<BoxCollider2D> ()));
-        Bounds whole = new Bounds (new Vector3 (2.625f, 3.625f, 0f), new Vector3 (1.25f, 1.25f, 0f));
+        Bounds whole = new Bounds (new Vector3 (2.5f, 3.5f, 0f), new Vector3 (1.5f, 1.5f, 0f));
         Assert.Equal (whole, JTMath.CalculateAbsoluteWidgetBounds (root.transform));
         Assert.Equal (whole, JTMath.CalculateAbsoluteColliderBounds (root.transform));
 
