@@ -17,15 +17,15 @@ public class JTMath {
         float adjustedSizeX = -myPivot.x * sprite.bounds.size.x;
         float adjustedSizeY = -myPivot.y * sprite.bounds.size.y;
 
-        float s = adjustedSizeX + sprite.bounds.size.x;
-        float w = adjustedSizeY + sprite.bounds.size.y;
+        float right = adjustedSizeX + sprite.bounds.size.x;
+        float top = adjustedSizeY + sprite.bounds.size.y;
 
         Vector3 min = sprite.bounds.min;
 
         corners[0] = min + new Vector3 (adjustedSizeX, adjustedSizeY, 0f);
-        corners[1] = min + new Vector3 (adjustedSizeX, w, 0f);
-        corners[2] = min + new Vector3 (s, w, 0f);
-        corners[3] = min + new Vector3 (s, adjustedSizeY, 0f);
+        corners[1] = min + new Vector3 (adjustedSizeX, top, 0f);
+        corners[2] = min + new Vector3 (right, top, 0f);
+        corners[3] = min + new Vector3 (right, adjustedSizeY, 0f);
 
         return corners;
     }
@@ -33,23 +33,23 @@ public class JTMath {
     /// <summary>
     /// Same corner math and order as GetWorldCorners, but from a collider's bounds.
     /// </summary>
-    public static Vector3[] GetColliderWorldCorners (Collider2D sprite) {
+    public static Vector3[] GetColliderWorldCorners (Collider2D collider) {
         Vector3[] corners = new Vector3[4];
 
         Vector2 myPivot = new Vector2 (0, 0);
 
-        float adjustedSizeX = -myPivot.x * sprite.bounds.size.x;
-        float adjustedSizeY = -myPivot.y * sprite.bounds.size.y;
+        float adjustedSizeX = -myPivot.x * collider.bounds.size.x;
+        float adjustedSizeY = -myPivot.y * collider.bounds.size.y;
 
-        float s = adjustedSizeX + sprite.bounds.size.x;
-        float w = adjustedSizeY + sprite.bounds.size.y;
+        float right = adjustedSizeX + collider.bounds.size.x;
+        float top = adjustedSizeY + collider.bounds.size.y;
 
-        Vector3 min = sprite.bounds.min;
+        Vector3 min = collider.bounds.min;
 
         corners[0] = min + new Vector3 (adjustedSizeX, adjustedSizeY, 0f);
-        corners[1] = min + new Vector3 (adjustedSizeX, w, 0f);
-        corners[2] = min + new Vector3 (s, w, 0f);
-        corners[3] = min + new Vector3 (s, adjustedSizeY, 0f);
+        corners[1] = min + new Vector3 (adjustedSizeX, top, 0f);
+        corners[2] = min + new Vector3 (right, top, 0f);
+        corners[3] = min + new Vector3 (right, adjustedSizeY, 0f);
 
         return corners;
     }
@@ -69,8 +69,8 @@ public class JTMath {
 
             // Sentinels at ±float max, so the first corner always replaces them. If every renderer
             // is disabled they remain, and the result is zero size at trans.position.
-            Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
-            Vector3 vector2 = new Vector3 (-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
+            Vector3 min = new Vector3 (float.MaxValue, float.MaxValue, float.MaxValue);
+            Vector3 max = new Vector3 (float.MinValue, float.MinValue, float.MinValue);
 
             for (int i = 0; i < sprites.Length; i++) {
                 SpriteRenderer spriteRenderer = sprites[i];
@@ -79,44 +79,44 @@ public class JTMath {
                     continue;
                 }
 
-                Vector3[] length3 = GetWorldCorners (spriteRenderer);
+                Vector3[] corners = GetWorldCorners (spriteRenderer);
 
                 for (int j = 0; j < 4; j++) {
-                    Vector3 vector3 = length3[j];
+                    Vector3 corner = corners[j];
 
-                    if (vector3.x > vector2.x) {
-                        vector2.x = vector3.x;
+                    if (corner.x > max.x) {
+                        max.x = corner.x;
                     }
 
-                    if (vector3.y > vector2.y) {
-                        vector2.y = vector3.y;
+                    if (corner.y > max.y) {
+                        max.y = corner.y;
                     }
 
-                    if (vector3.z > vector2.z) {
-                        vector2.z = vector3.z;
+                    if (corner.z > max.z) {
+                        max.z = corner.z;
                     }
 
-                    if (vector3.x < vector.x) {
-                        vector.x = vector3.x;
+                    if (corner.x < min.x) {
+                        min.x = corner.x;
                     }
 
-                    if (vector3.y < vector.y) {
-                        vector.y = vector3.y;
+                    if (corner.y < min.y) {
+                        min.y = corner.y;
                     }
 
-                    if (vector3.z < vector.z) {
-                        vector.z = vector3.z;
+                    if (corner.z < min.z) {
+                        min.z = corner.z;
                     }
                 }
             }
 
-            if (vector.x > vector2.x) {
+            if (min.x > max.x) {
                 return new Bounds (trans.position, Vector3.zero);
             }
 
             // A zero-size box at the minimum, grown to the maximum, is exactly min..max.
-            Bounds result = new Bounds (vector, Vector3.zero);
-            result.Encapsulate (vector2);
+            Bounds result = new Bounds (min, Vector3.zero);
+            result.Encapsulate (max);
             return result;
         }
         return new Bounds (Vector3.zero, Vector3.zero);
@@ -126,8 +126,8 @@ public class JTMath {
     /// An empty array, or only disabled colliders, gives zero bounds at the origin.
     /// </summary>
     public static Bounds CalculateAbsoluteColliderBounds (Collider2D[] colliders) {
-        Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
-        Vector3 vector2 = new Vector3 (-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
+        Vector3 min = new Vector3 (float.MaxValue, float.MaxValue, float.MaxValue);
+        Vector3 max = new Vector3 (float.MinValue, float.MinValue, float.MinValue);
 
         Collider2D collider;
         for (int i = 0; i < colliders.Length; i++) {
@@ -137,43 +137,43 @@ public class JTMath {
                 continue;
             }
 
-            Vector3[] length3 = GetColliderWorldCorners (collider);
+            Vector3[] corners = GetColliderWorldCorners (collider);
 
             for (int j = 0; j < 4; j++) {
-                Vector3 vector3 = length3[j];
+                Vector3 corner = corners[j];
 
-                if (vector3.x > vector2.x) {
-                    vector2.x = vector3.x;
+                if (corner.x > max.x) {
+                    max.x = corner.x;
                 }
 
-                if (vector3.y > vector2.y) {
-                    vector2.y = vector3.y;
+                if (corner.y > max.y) {
+                    max.y = corner.y;
                 }
 
-                if (vector3.z > vector2.z) {
-                    vector2.z = vector3.z;
+                if (corner.z > max.z) {
+                    max.z = corner.z;
                 }
 
-                if (vector3.x < vector.x) {
-                    vector.x = vector3.x;
+                if (corner.x < min.x) {
+                    min.x = corner.x;
                 }
 
-                if (vector3.y < vector.y) {
-                    vector.y = vector3.y;
+                if (corner.y < min.y) {
+                    min.y = corner.y;
                 }
 
-                if (vector3.z < vector.z) {
-                    vector.z = vector3.z;
+                if (corner.z < min.z) {
+                    min.z = corner.z;
                 }
             }
         }
 
-        if (vector.x > vector2.x) {
+        if (min.x > max.x) {
             return new Bounds (Vector3.zero, Vector3.zero);
         }
 
-        Bounds result = new Bounds (vector, Vector3.zero);
-        result.Encapsulate (vector2);
+        Bounds result = new Bounds (min, Vector3.zero);
+        result.Encapsulate (max);
         return result;
     }
 
@@ -189,8 +189,8 @@ public class JTMath {
                 return new Bounds (trans.position, Vector3.zero);
             }
 
-            Vector3 vector = new Vector3 (3.40282347E+38f, 3.40282347E+38f, 3.40282347E+38f);
-            Vector3 vector2 = new Vector3 (-3.40282347E+38f, -3.40282347E+38f, -3.40282347E+38f);
+            Vector3 min = new Vector3 (float.MaxValue, float.MaxValue, float.MaxValue);
+            Vector3 max = new Vector3 (float.MinValue, float.MinValue, float.MinValue);
 
             for (int i = 0; i < colliders.Length; i++) {
                 Collider2D collider = colliders[i];
@@ -199,43 +199,43 @@ public class JTMath {
                     continue;
                 }
 
-                Vector3[] length3 = GetColliderWorldCorners (collider);
+                Vector3[] corners = GetColliderWorldCorners (collider);
 
                 for (int j = 0; j < 4; j++) {
-                    Vector3 vector3 = length3[j];
+                    Vector3 corner = corners[j];
 
-                    if (vector3.x > vector2.x) {
-                        vector2.x = vector3.x;
+                    if (corner.x > max.x) {
+                        max.x = corner.x;
                     }
 
-                    if (vector3.y > vector2.y) {
-                        vector2.y = vector3.y;
+                    if (corner.y > max.y) {
+                        max.y = corner.y;
                     }
 
-                    if (vector3.z > vector2.z) {
-                        vector2.z = vector3.z;
+                    if (corner.z > max.z) {
+                        max.z = corner.z;
                     }
 
-                    if (vector3.x < vector.x) {
-                        vector.x = vector3.x;
+                    if (corner.x < min.x) {
+                        min.x = corner.x;
                     }
 
-                    if (vector3.y < vector.y) {
-                        vector.y = vector3.y;
+                    if (corner.y < min.y) {
+                        min.y = corner.y;
                     }
 
-                    if (vector3.z < vector.z) {
-                        vector.z = vector3.z;
+                    if (corner.z < min.z) {
+                        min.z = corner.z;
                     }
                 }
             }
 
-            if (vector.x > vector2.x) {
+            if (min.x > max.x) {
                 return new Bounds (trans.position, Vector3.zero);
             }
 
-            Bounds result = new Bounds (vector, Vector3.zero);
-            result.Encapsulate (vector2);
+            Bounds result = new Bounds (min, Vector3.zero);
+            result.Encapsulate (max);
             return result;
         }
         return new Bounds (Vector3.zero, Vector3.zero);
