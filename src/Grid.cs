@@ -124,7 +124,7 @@ public class Grid : MonoBehaviour {
             pos = startPosition;
 
             for (int x = 0; x < width; x++) {
-                GameObject obj = Instantiate (prefab) as GameObject;
+                GameObject obj = Instantiate (prefab);
 
                 obj.name = "cell-" + y + "x" + x;
                 obj.transform.parent = parent;
@@ -279,7 +279,7 @@ public class Grid : MonoBehaviour {
             pos = startPosition;
 
             for (int x = 0; x < grid.width; x++) {
-                GameObject obj = Instantiate (grid.cellObjectPrefab) as GameObject;
+                GameObject obj = Instantiate (grid.cellObjectPrefab);
 
                 obj.name = "cell-" + y + "x" + x;
                 obj.transform.parent = grid.GetComponent<Transform>();

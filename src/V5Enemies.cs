@@ -10,13 +10,13 @@ public class V5Enemies : EditorGameObject {
     /// enabled. The path handle sits at the enemy's origin.
     /// </summary>
     public static GameObject CreateNew (V5Item item) {
-        GameObject obj = Instantiate (item.prefab) as GameObject;
+        GameObject obj = Instantiate (item.prefab);
 
         V5Enemies c = obj.AddComponent<V5Enemies> ();
         c.itemType = item.type;
         c.path = obj.GetComponent<WaveTriggeredSpawnerListener> ().pathPrefab.gameObject;
 
-        GameObject pathHandle = Instantiate (EditorReference.instance.pathHandle) as GameObject;
+        GameObject pathHandle = Instantiate (EditorReference.instance.pathHandle);
         pathHandle.transform.parent = obj.transform;
         pathHandle.transform.localPosition = Vector3.zero;
 
