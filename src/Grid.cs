@@ -333,21 +333,21 @@ public class Grid : MonoBehaviour {
     public bool CompareBounds (Bounds bounds, int count, out Bounds retBounds) {
         retBounds = new Bounds ();
 
-        List<Collider2D> collider = new List<Collider2D>();
+        List<Collider2D> colliders = new List<Collider2D>();
         List<SpriteRenderer> sprites = new List<SpriteRenderer> ();
 
         foreach (Cell cell in cellList) {
             if (bounds.Intersects (cell.collider.bounds)) {
                 cell.sprite.color = Color.red;
-                collider.Add (cell.collider);
+                colliders.Add (cell.collider);
                 sprites.Add (cell.sprite);
             } else {
                 cell.sprite.color = Color.white;
             }
         }
 
-        if (collider.Count > 0) {
-            retBounds = collider [collider.Count - 1].bounds;
+        if (colliders.Count > 0) {
+            retBounds = colliders [colliders.Count - 1].bounds;
             return true;
         }
 
